@@ -57,6 +57,48 @@ public static class dataSave_script
         // One file per studentNum. The folder must already exist, or WriteAllText throws.
         File.WriteAllText(Application.dataPath+"/Resources/textData/studentData_"+GameData.studentNum+".txt",copyStr);
     }
+    /// <summary>
+    /// Reads back the file that saveAllData writes for GameData.studentNum. A student with no file
+    /// yet is new: zero counts, ten unset flags and both volumes at 100.
+    /// </summary>
+    public static void loadAllData()
+    {
+        GameData.treasure_num_array = new int[5][];
+        GameData.crown_num_array = new int[5][];
+        for(int i=0;i<5;i++)
+        {
+            GameData.treasure_num_array[i] = new int[4];
+            GameData.crown_num_array[i] = new int[4];
+        }
+        GameData.playerState_bool_array = new bool[10];
+        GameData.soundEffectAudVal_num = 100;
+        GameData.bgmAudVal_num = 100;
+
+        string path_str = Application.dataPath+"/Resources/textData/studentData_"+GameData.studentNum+".txt";
+        if(!File.Exists(path_str))
+        {
+            return;
+        }
+        string[] line_str_array = File.ReadAllText(path_str).Split('\n');
+        for(int i=0;i<5;i++)
+        {
+            string[] treasure_str_array = line_str_array[i].Split(',');
+            string[] crown_str_array = line_str_array[i+5].Split(',');
+            for(int j=0;j<4;j++)
+            {
+                GameData.treasure_num_array[i][j] = int.Parse(treasure_str_array[j]);
+                GameData.crown_num_array[i][j] = int.Parse(crown_str_array[j]);
+            }
+        }
+        string[] flag_str_array = line_str_array[10].Split(',');
+        for(int i=0;i<10;i++)
+        {
+            GameData.playerState_bool_array[i] = flag_str_array[i]=="1";
+        }
+        string[] vol_str_array = line_str_array[11].Split(',');
+        GameData.soundEffectAudVal_num = int.Parse(vol_str_array[0]);
+        GameData.bgmAudVal_num = int.Parse(vol_str_array[1]);
+    }
     public static string loadFromPlayerPrefs(string key)
     {
         // Returns the fallback text when the key is absent.
