@@ -225,9 +225,11 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
             if (slateSelected_bool)                                                                     // if the option slate is selected
             {
                 returnOptionSlate(false, selectedSlate_num);											// false: not destory the  option slate, return selected slate and set it back to the array
+                slateSelected_bool = false;
 			}
 
-            // A held slate goes back first so it is not left following the mouse during the check.
+            // A held slate goes back first, and is no longer held, so it is not left following the
+            // mouse during the check nor taken by the next slot clicked.
             clearStage_bool = true;                                                                     // preset the condition of clear is true, if anyone of answer is fail, clear stage will be set to false
 
 			for (int i = 0; i < 4; i++)																	// for loop, according to the option slate i in the targeted arrary, check whether the answer is correct

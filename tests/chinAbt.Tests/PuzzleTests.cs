@@ -110,7 +110,7 @@ namespace chinAbt.Tests
         }
 
         [Fact]
-        public void AWrongSlotSendsItsSlateBackInPractice()
+        public void AWrongSlotAndAHeldSlateGoBackAtTheCheckInPractice()
         {
             Student("8", PuzzleSeen);
             string back = null;
@@ -119,13 +119,15 @@ namespace chinAbt.Tests
                 scene7_formal_slate_puzzle_script decoy = Options.First(o => o.enterAbt_num != Hint);
                 yield return "clickat " + At(decoy.gameObject);
                 yield return "clickat " + Slots[0];
+                yield return "clickat " + At(Options[1].gameObject);
                 yield return "click keyHole_obj";
-                back = $"{decoy.gameObject.activeSelf} {At(decoy.gameObject) == $"{decoy.Xpos_flo} {decoy.Ypos_flo}"} {Slot(0).haveAnswer_bool}";
+                yield return "clickat " + Slots[1];
+                back = $"{decoy.gameObject.activeSelf} {At(decoy.gameObject) == $"{decoy.Xpos_flo} {decoy.Ypos_flo}"} {Slot(0).haveAnswer_bool} {Slot(1).haveAnswer_bool}";
             }
 
             string[] lines = Play(Enter("8", 7).Concat(Decoy()).Append("show nextBtn_obj"));
 
-            Assert.Equal("True True False", back);
+            Assert.Equal("True True False False", back);
             Assert.Contains("sound sub_audSor soundEffict_audClip_1", lines);
             Assert.Equal("nextBtn_obj (85, -60) inactive", lines.Last());
         }
