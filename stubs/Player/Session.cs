@@ -47,6 +47,10 @@ namespace Player
                 {
                     Engine.Log("error bad command: " + line.Trim());
                 }
+                catch (Exception e)
+                {
+                    Engine.Report(e);
+                }
             }
         }
 

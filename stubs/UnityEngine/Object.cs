@@ -66,13 +66,11 @@ namespace UnityEngine
         {
             get
             {
-                Transform t = transform;
-                while (t.parent != null)
+                for (Transform t = transform; ; t = t.parent)
                 {
-                    if (!t.owner.active) return false;
-                    t = t.parent;
+                    if (!t.owner.active || t.owner.destroyed) return false;
+                    if (t.parent == null) return t.owner.inScene;
                 }
-                return t.owner.active && t.owner.inScene && !t.owner.destroyed;
             }
         }
 
