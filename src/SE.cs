@@ -1,5 +1,5 @@
 /// <summary>
-/// Sound effect indexes for soundManager_script.playSoundEffect: 1 the wrong answer, 2 a coin put
+/// Sound effect indexes for soundManager_script.playSoundEffect: 1 the wrong answer, 2 a held coin put
 /// back, 3 the right answer (the star).
 /// </summary>
 public enum SE
