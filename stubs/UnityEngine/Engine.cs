@@ -89,7 +89,6 @@ namespace UnityEngine
             {
                 if (!b.started && Live(b))
                 {
-                    if (!b.awoken) Awake(b);
                     b.started = true;
                     Call(b, "Start");
                 }
