@@ -59,7 +59,7 @@ namespace Player
             switch (w[0])
             {
                 case "click":
-                    GameObject shown = Engine.AllObjects().FirstOrDefault(go => go.name == w[1] && go.activeInHierarchy);
+                    GameObject shown = Engine.Find(w[1], true);
                     BoxCollider2D box = shown?.GetComponent<BoxCollider2D>();
                     if (box == null || !box.enabled) Engine.Log("nothing to click: " + w[1]);
                     else Press(shown);
@@ -133,7 +133,7 @@ namespace Player
 
         /// <summary>An object by name, whether active or not, as a button's onClick holds it.</summary>
         static GameObject Named(string name) =>
-            Engine.AllObjects().FirstOrDefault(go => go.name == name) ?? throw new CommandError("no object " + name);
+            Engine.Find(name, false) ?? throw new CommandError("no object " + name);
 
         /// <summary>A method of the object itself or of one of its components, with one argument or none.</summary>
         static void Call(GameObject go, string method, string argument)

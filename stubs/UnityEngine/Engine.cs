@@ -130,7 +130,8 @@ namespace UnityEngine
             return all;
         }
 
-        internal static GameObject Find(string name, bool activeOnly) =>
+        /// <summary>The first object of that name, depth first; only an active one where activeOnly.</summary>
+        public static GameObject Find(string name, bool activeOnly) =>
             AllObjects().FirstOrDefault(go => go.name == name && (!activeOnly || go.activeInHierarchy));
 
         /// <summary>Runs a method found by name, as Unity finds its messages; what it throws is printed.</summary>

@@ -74,7 +74,7 @@ namespace chinAbt.Tests
         /// <summary>The active objects of that name in the scene.</summary>
         protected static List<GameObject> Shown(string name) => Engine.AllObjects().Where(go => go.name == name && go.activeInHierarchy).ToList();
 
-        protected static GameObject Named(string name) => Engine.AllObjects().First(go => go.name == name);
+        protected static GameObject Named(string name) => Engine.Find(name, false);
 
         protected static string At(GameObject go) => string.Format(CultureInfo.InvariantCulture, "{0} {1}",
             go.transform.WorldPosition.x, go.transform.WorldPosition.y);
