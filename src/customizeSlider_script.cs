@@ -10,6 +10,7 @@ public class customizeSlider_script : MonoBehaviour
     [SerializeField] private int audioGrp_num;
     [SerializeField] private Slider target_sli;
     [SerializeField] private GameObject sliderFill_obj;
+    private bool started_bool;
     // Start is called before the first frame update
      void Start()
     {
@@ -37,6 +38,7 @@ public class customizeSlider_script : MonoBehaviour
             }
         }
         this.sliderFillMove();
+        this.started_bool = true;
     }
     public void sliderFillMove()
     {
@@ -44,9 +46,13 @@ public class customizeSlider_script : MonoBehaviour
         this.sliderFill_obj.transform.localPosition = new Vector3(-132+(132*this.target_sli.value),0,-1);
         if(this.audioGrp_num == 1)
         {
-            // The cast truncates, so 0.257 stores 25. Sound effect 7 plays on every change.
+            // The cast truncates, so 0.257 stores 25. Sound effect 7 plays on every change, but
+            // not when Start sets the slider from the stored value.
             GameData.soundEffectAudVal_num = (int) (this.target_sli.value*100);
-            soundManager_script.soundManagerScript.playSoundEffect(7);
+            if(this.started_bool)
+            {
+                soundManager_script.soundManagerScript.playSoundEffect(7);
+            }
         }
         else
         {

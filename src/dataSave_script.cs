@@ -54,7 +54,8 @@ public static class dataSave_script
         }
         copyStr+="\n"+GameData.soundEffectAudVal_num+","+GameData.bgmAudVal_num;
 
-        // One file per studentNum. The folder must already exist, or WriteAllText throws.
+        // One file per studentNum. The folder is made first where it is missing, as in a built player.
+        Directory.CreateDirectory(Application.dataPath+"/Resources/textData");
         File.WriteAllText(Application.dataPath+"/Resources/textData/studentData_"+GameData.studentNum+".txt",copyStr);
     }
     /// <summary>

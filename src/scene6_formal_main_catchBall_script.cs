@@ -98,7 +98,7 @@ public class scene6_formal_main_catchBall_script : MonoBehaviour
         soundManager_script.soundManagerScript.setBgm(1);
 
         hold_obj.SetActive(false);
-		startBtn_obj.SetActive(true);
+		startBtn_obj.SetActive(false);
         scroll_obj.SetActive(true);
     }
 

@@ -250,6 +250,7 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
                         soundManager_script.soundManagerScript.playReading(rightAnswer_num);                // read the right answer
 
 						keyHole_obj.GetComponent<SpriteRenderer>().sprite = brokenKeyHole_img;
+						keyHole_obj.GetComponent<BoxCollider2D>().enabled = false;
 
 						nextBtn_obj.SetActive(true);
 					}
@@ -352,6 +353,7 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
                 questionNum++;																// +1 for the status of index of question
 
                 keyHole_obj.SetActive(true);
+                keyHole_obj.GetComponent<BoxCollider2D>().enabled = true;
 
                 nextBtn_obj.SetActive(false);												// disable the next button
 

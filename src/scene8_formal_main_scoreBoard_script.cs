@@ -113,10 +113,11 @@ public class scene8_formal_main_scoreBoard_script : MonoBehaviour
             this.pre_btn.SetActive(true);
         }
         this.unit_txt.GetComponent<Text>().text = this.unit_num.ToString();
-        // A unit counts as finished when its column 3 has three or more crowns. Otherwise the
-        // finish stamp is hidden until showStamp runs.
+        // A unit counts as finished when its column 3 has three or more crowns, and its page shows
+        // the finish stamp. Otherwise the finish stamp is hidden until showStamp runs.
         if(GameData.crown_num_array[this.unit_num-1][3]>=3)
         {
+            this.finish_img.SetActive(true);
             if(!GameData.playerState_bool_array[9])
             {
                 this.bg_obj.GetComponent<SpriteRenderer>().sprite = this.treasureBag;

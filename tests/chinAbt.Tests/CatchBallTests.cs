@@ -147,7 +147,7 @@ namespace chinAbt.Tests
                 "show hold_obj", "show startBtn_obj", "call scroll_obj startGame" }).Concat(TheFirstBall()).Concat(CatchAWrongBall(0.32f)));
 
             InOrder(lines, "sound main_audSor holdLines_audClip", "hold_obj (0, 0)", "scroll_obj (0, 60) inactive", "hold_obj (0, 0) inactive",
-                "startBtn_obj (0, 40)", "anim scroll_obj S6Scroll_toChange", "sound sub_audSor soundEffict_audClip_1");
+                "startBtn_obj (0, 40) inactive", "anim scroll_obj S6Scroll_toChange", "sound sub_audSor soundEffict_audClip_1");
             Assert.Equal(new[] { 69f, 54f }, seen);
             Assert.False(Stage.falling_bool);
             Assert.Empty(Balls);

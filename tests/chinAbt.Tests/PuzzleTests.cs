@@ -133,7 +133,7 @@ namespace chinAbt.Tests
         }
 
         [Fact]
-        public void AChallengeWaitsBehindTheHoldScreenAndAWrongCheckBreaksTheKeyHole()
+        public void AChallengeWaitsBehindTheHoldScreenAndAWrongCheckBreaksTheKeyHoleUntilNext()
         {
             Student("8", PuzzleSeen);
             int answer = -1;
@@ -144,10 +144,11 @@ namespace chinAbt.Tests
             }
 
             string[] lines = Play(Enter("8", 7, challenge: true).Concat(new[] { "show hold_obj", "show keyHole_obj", "call scene_manager setUpStage" })
-                .Concat(Check()).Concat(new[] { "show keyHole_obj", "show nextBtn_obj" }));
+                .Concat(Check()).Concat(new[] { "show keyHole_obj", "show nextBtn_obj", "click nextBtn_obj", "show keyHole_obj" }));
 
             InOrder(lines, "sound main_audSor holdLines_audClip", "hold_obj (0, 0)", "keyHole_obj (-60, -20) collider=off",
-                $"sound main_audSor abt_audClip_{answer}", "keyHole_obj (-60, -20) sprite=brokenKeyHole_img", "nextBtn_obj (85, -60)");
+                $"sound main_audSor abt_audClip_{answer}", "keyHole_obj (-60, -20) sprite=brokenKeyHole_img collider=off", "nextBtn_obj (85, -60)",
+                "keyHole_obj (-60, -20) sprite=normalKeyHole_img");
         }
 
         [Theory]

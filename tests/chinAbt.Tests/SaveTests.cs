@@ -7,8 +7,9 @@ namespace chinAbt.Tests
     public class SaveTests : GameTest
     {
         [Fact]
-        public void SaveAllDataWritesTreasuresCrownsFlagsAndVolumes()
+        public void SaveAllDataWritesTreasuresCrownsFlagsAndVolumesIntoAFolderItMakes()
         {
+            Directory.Delete(Path.Combine(folder, "Resources"), true);
             GameData.studentNum = "5";
             GameData.treasure_num_array = new[] { new[] { 0, 2, 1, 3 }, new int[4], new int[4], new int[4], new[] { 9, 0, 0, 999 } };
             GameData.crown_num_array = new[] { new int[4], new[] { 1, 0, 0, 0 }, new int[4], new int[4], new[] { 0, 0, 0, 99 } };
