@@ -145,14 +145,7 @@ namespace Player
                 if (m == null) continue;
                 object[] args = count == 0 ? Array.Empty<object>()
                     : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-                try
-                {
-                    m.Invoke(target, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Engine.Report(e);
-                }
+                Engine.Call(target, method, args);
                 return;
             }
             throw new CommandError($"no method {method} on {go.name}");
