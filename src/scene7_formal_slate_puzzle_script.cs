@@ -15,7 +15,7 @@ public class scene7_formal_slate_puzzle_script : MonoBehaviour
     /// Ratio of the screen width to a 1920-pixel reference, so a 960-pixel-wide screen gives 0.5.
     /// Update divides by it to turn mouse pixels into local units.
     /// </summary>
-    private float scale_flo = (int) Screen.width / 1920f;
+    private float scale_flo = Screen.width / 1920f;
     public float Xpos_flo;
     public float Ypos_flo;
     public int scrial_num;
