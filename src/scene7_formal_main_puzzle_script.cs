@@ -369,18 +369,18 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
             {
                 GameData.scoreStageAni_bool = true;                                         // true the animate show map
 
-                bool tempAchieveAllCrown_num = true;
+                bool tempAchieveAllCrown_bool = true;
 
                 for(int i = 0; i < 5; i++)
                 {
                     if(GameData.crown_num_array[i][3] < 3)
                     {
-                        tempAchieveAllCrown_num = false;
+                        tempAchieveAllCrown_bool = false;
                         break;
                     }
                 }
 
-                GameData.playerState_bool_array[9] = tempAchieveAllCrown_num;
+                GameData.playerState_bool_array[9] = tempAchieveAllCrown_bool;
 
                 dataSave_script.saveAllData();
 
