@@ -44,7 +44,7 @@ public class scene4_Intro_main_multyChoice_script : MonoBehaviour
         {
             if(triger_num == 1)
             {
-                soundManager_script.soundManagerScript.playSoundEffect(3);
+                soundManager_script.soundManagerScript.playSoundEffect((int)SE.star);
                 gameObject.GetComponent<Animator>().Play("S4_intro_03");
                 diamondObj.GetComponent<Animator>().Play("diamond_chip5");
                 // The intro fills all five chips at once, the same count at which the quiz
@@ -53,7 +53,7 @@ public class scene4_Intro_main_multyChoice_script : MonoBehaviour
             }
             else if(triger_num == 2)
             {
-                soundManager_script.soundManagerScript.playSoundEffect(1);
+                soundManager_script.soundManagerScript.playSoundEffect((int)SE.wrong);
                 gameObject.GetComponent<Animator>().Play("S4_intro_05");
             }
         }

@@ -263,7 +263,7 @@ public class scene4_formal_main_multyChoice_script : MonoBehaviour
         }
         else
         {
-            soundManager_script.soundManagerScript.playSoundEffect(3);
+            soundManager_script.soundManagerScript.playSoundEffect((int)SE.star);
         }
 
 
@@ -279,7 +279,7 @@ public class scene4_formal_main_multyChoice_script : MonoBehaviour
     }
     public void wrong()
     {
-        soundManager_script.soundManagerScript.playSoundEffect(1);
+        soundManager_script.soundManagerScript.playSoundEffect((int)SE.wrong);
         // Only in challenge mode does one wrong pick end the question.
         if (GameData.challengeDifficulty_bool)
         {

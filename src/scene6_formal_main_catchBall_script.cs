@@ -198,7 +198,7 @@ public class scene6_formal_main_catchBall_script : MonoBehaviour
             catched_num++;																	// increase the reward count
             tempctr.triggered_bool = true;                                                  // make the fallball trigger by the answer box, will not drop anymore
 
-			soundManager_script.soundManagerScript.playSoundEffect(3);						// play the correct sound
+			soundManager_script.soundManagerScript.playSoundEffect((int)SE.star);						// play the correct sound
 
 			// Negative gravity now makes physics lift the ball upward toward the star board until
 			// it is destroyed.
@@ -339,7 +339,7 @@ public class scene6_formal_main_catchBall_script : MonoBehaviour
 				tempctr.delayDestory(0.5f);                                                     // make the ball destory after 0.5 second
 			}
 
-			soundManager_script.soundManagerScript.playSoundEffect(1);							// play the wrong sound
+			soundManager_script.soundManagerScript.playSoundEffect((int)SE.wrong);							// play the wrong sound
 
 		}
     }

@@ -84,7 +84,7 @@ public class scene7_Intro_main_puzzle_script : MonoBehaviour
             }
             else if (trigerTime_num == 2)
             {
-                soundManager_script.soundManagerScript.playSoundEffect(1);
+                soundManager_script.soundManagerScript.playSoundEffect((int)SE.wrong);
 
                 this.gameObject.GetComponent<Animator>().Play("S7_intro_09");
             }

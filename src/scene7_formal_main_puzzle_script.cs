@@ -241,7 +241,7 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
 				{
 					clearStage_bool = false;                                                                // set the condition of clear stage to false
 
-					soundManager_script.soundManagerScript.playSoundEffect(1);                              // play the wrong sound
+					soundManager_script.soundManagerScript.playSoundEffect((int)SE.wrong);                              // play the wrong sound
 
 					// Challenge mode allows no retry: it reads the answer, breaks the keyhole and
 					// offers only Next. Sound and reading can repeat once for every wrong slot.
@@ -290,7 +290,7 @@ public class scene7_formal_main_puzzle_script : MonoBehaviour
                 }
                 
 
-				soundManager_script.soundManagerScript.playSoundEffect(3);
+				soundManager_script.soundManagerScript.playSoundEffect((int)SE.star);
 
                 soundManager_script.soundManagerScript.playReading(rightAnswer_num);
 
