@@ -191,10 +191,10 @@ public class scene4_formal_main_multyChoice_script : MonoBehaviour
         // Twelve distinct symbol numbers from 0 to 36 as distractors.
         nonRepeatRandomSpawn(0, 36, 12, tmp_random_num_array);
         //特判區
-        int[] tmp_answerPlace_num_array;
         int tmp_answerQuantity_num = 5;
+        int[] tmp_answerPlace_num_array = new int[tmp_answerQuantity_num];
         // Five distinct grid slots that will be overwritten with the correct answer.
-        nonRepeatRandomSpawn(0, 11, 5, tmp_answerPlace_num_array = new int[tmp_answerQuantity_num]);
+        nonRepeatRandomSpawn(0, 11, 5, tmp_answerPlace_num_array);
 
         // If the answer was already drawn at a slot outside the five, only four slots are
         // overwritten so the count of correct chips stays five.
