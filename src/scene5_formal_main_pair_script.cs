@@ -228,7 +228,7 @@ public class scene5_formal_main_pair_script : MonoBehaviour
         // Shows the running total with the same 999 cap used when saving.
         if ((acquireCoin_num + GameData.treasure_num_array[GameData.unitNum-1][GameData.stageNum-4]) > 999)
         {
-            scoreText_obj.GetComponent<Text>().text = 999.ToString();
+            scoreText_obj.GetComponent<Text>().text = "999";
         }else{
             scoreText_obj.GetComponent<Text>().text = (acquireCoin_num + GameData.treasure_num_array[GameData.unitNum-1][GameData.stageNum-4]).ToString();
         }
