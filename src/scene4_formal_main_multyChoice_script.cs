@@ -170,13 +170,13 @@ public class scene4_formal_main_multyChoice_script : MonoBehaviour
         {
             for (int j = 0; j < 4; j++)
             {
-                GameObject tmp_impro_obj = Instantiate(Resources.Load<GameObject>("obj_res"), transform);
+                GameObject tmp_diamondChip_obj = Instantiate(Resources.Load<GameObject>("obj_res"), transform);
                 //碰撞體積
-                tmp_impro_obj.GetComponent<BoxCollider2D>().size = new Vector2(22, 22);
+                tmp_diamondChip_obj.GetComponent<BoxCollider2D>().size = new Vector2(22, 22);
                 //座標
-                tmp_impro_obj.transform.localPosition = new Vector3(5.6f + 22 * j, 18.4f - 23 * i, 0);
+                tmp_diamondChip_obj.transform.localPosition = new Vector3(5.6f + 22 * j, 18.4f - 23 * i, 0);
                 //放入對應表
-                diamondChip_obj_array[j + i * 4] = tmp_impro_obj;
+                diamondChip_obj_array[j + i * 4] = tmp_diamondChip_obj;
             }
         }
     }
@@ -366,23 +366,23 @@ public class scene4_formal_main_multyChoice_script : MonoBehaviour
     private void nonRepeatRandomSpawn(int min_num, int max_num, int tackOut_num, int[] output_int_array)
     {
         //排序陣列
-        int[] tmp_sortAbm_int_array = new int[max_num - min_num + 1];
+        int[] tmp_order_int_array = new int[max_num - min_num + 1];
         int[] tmp_tackOut_int_array = new int[max_num - min_num + 1];
 
         for (int i = 0; i < (max_num - min_num + 1); i++)
         {
-            tmp_sortAbm_int_array[i] = i + min_num;
+            tmp_order_int_array[i] = i + min_num;
         }
         //開始抽籤
         for (int j = 0; j < tackOut_num; j++)
         {
             int tmp_tackOut_num = Random.Range(0, (max_num - min_num + 1) - j);
-            tmp_tackOut_int_array[j] = tmp_sortAbm_int_array[tmp_tackOut_num];
+            tmp_tackOut_int_array[j] = tmp_order_int_array[tmp_tackOut_num];
 
             // Shifts the remaining values left over the picked one so it cannot be drawn again.
             for (int k = tmp_tackOut_num; k < (max_num - min_num); k++)
             {
-                tmp_sortAbm_int_array[k] = tmp_sortAbm_int_array[k + 1];
+                tmp_order_int_array[k] = tmp_order_int_array[k + 1];
             }
         }
 
